@@ -104,6 +104,11 @@ public class CameraTpsBehaviour : MonoBehaviour
             activeWorldPosition = false;
         }
 
+        // The car is found again by its tag after it is destroyed and respawned.
+        if (CarController01 == null)
+        {
+            CarController01 = GameObject.FindWithTag("bob").GetComponent<CarController_01>();
+        }
         //OnTriggerStay FKCameraSwitch
         autoFKCameraSwitch = CarController01.fkCameraSwitch;
 
