@@ -13,6 +13,9 @@ public static class Program
     static Dictionary<string, Action> scenes = new Dictionary<string, Action>
     {
         { "car", Scenes.Car },
+        { "lab", Scenes.Lab },
+        { "physics", Scenes.Physics },
+        { "thruster", Scenes.Thruster },
     };
     static string[] keys = new string[0];
 
@@ -76,7 +79,7 @@ public static class Program
         }
         string[] parts = words[2].Split('.');
         Component component = go.components.Find(c => c.GetType().Name == parts[0]);
-        if (component == null || parts.Length != 2)
+        if (component == null || parts.Length < 2)
         {
             Console.WriteLine(go.name + " has no component " + parts[0]);
             return;
@@ -93,14 +96,18 @@ public static class Program
             method.Invoke(component, null);
             return;
         }
-        FieldInfo field = type.GetField(parts[1]);
-        PropertyInfo property = type.GetProperty(parts[1]);
-        if (field == null && property == null)
+        object value = component;
+        foreach (string member in parts[1..])
         {
-            Console.WriteLine(parts[0] + " has no member " + parts[1]);
-            return;
+            FieldInfo field = value?.GetType().GetField(member);
+            PropertyInfo property = value?.GetType().GetProperty(member);
+            if (field == null && property == null)
+            {
+                Console.WriteLine(parts[0] + " has no member " + words[2].Substring(parts[0].Length + 1));
+                return;
+            }
+            value = field != null ? field.GetValue(value) : property.GetValue(value);
         }
-        object value = field != null ? field.GetValue(component) : property.GetValue(component);
         Console.WriteLine(go.name + " " + words[2] + " = " + Format(value));
     }
 

@@ -29,7 +29,7 @@ public static class Scenes
         AudioListener tpsAudio = tps.AddComponent<AudioListener>();
         CameraTpsBehaviour tpsBehaviour = tps.AddComponent<CameraTpsBehaviour>();
         tpsBehaviour.smoothSpeedPosition = 20;
-        tpsBehaviour.offsetRotation = Quaternion.identity;
+        tpsBehaviour.offsetRotation = Quaternion.Euler(0, -90, 0);
         tps.AddComponent<FindSomething>();
         GameObject helico = Make("Camera_helico", null, new Vector3(0, 20, 10), "cameraHelico");
         Camera helicoCamera = helico.AddComponent<Camera>();
@@ -71,7 +71,7 @@ public static class Scenes
     {
         GameObject car = Make("car01_OK", null, Vector3.zero, "bob");
         car.AddComponent<Rigidbody>().mass = 100;
-        Box(car, new Vector3(0, 0.8f, 0), new Vector3(2.6f, 0.5f, 1.4f));
+        Box(car, new Vector3(0, 0.7f, 0), new Vector3(2.6f, 0.7f, 1.4f));
         CarController_01 controller = car.AddComponent<CarController_01>();
         controller.rayLength = 2;
         controller.airTorqueHorizontal = 100;
@@ -176,6 +176,122 @@ public static class Scenes
             wheel.AddComponent<amortisseurRemorque>().target = Make("target", wheel.transform, new Vector3(0, -0.4f, 0)).transform;
         }
         return chariot;
+    }
+
+    /// <summary>
+    /// The experiment scripts that move transforms only, side by side over one ground.
+    /// </summary>
+    public static void Lab()
+    {
+        Box(Make("Ground", null, new Vector3(50, -0.5f, 0)), Vector3.zero, new Vector3(160, 1, 60));
+        Raycast_01 raycast01 = Make("Raycast_01", null, new Vector3(0, 1, -10)).AddComponent<Raycast_01>();
+        raycast01.speed = 2;
+        raycast01.origin = new Vector3(0, 1, -10);
+        raycast01.target = new Vector3(10, 1, -10);
+        Box(Make("Ceiling", null, new Vector3(1.5f, 4, -10)), Vector3.zero, new Vector3(7, 0.5f, 2));
+        Raycast_02 raycast02 = Make("Raycast_02", null, new Vector3(28, 1.5f, 0)).AddComponent<Raycast_02>();
+        raycast02.speed = 5;
+        raycast02.speedNormal = 10;
+        raycast02.objectToPlace = Make("ObjectToPlace", null, Vector3.zero).transform;
+        GameObject slope = Make("Slope", null, new Vector3(25, -0.5f, 0));
+        slope.transform.rotation = Quaternion.Euler(0, 0, -15);
+        Box(slope, Vector3.zero, new Vector3(6, 1, 4));
+        Make("Raycast_03", null, new Vector3(40, 3, 0)).AddComponent<Raycast_03>();
+        GameObject toWorld = Make("transformLocalToWorld_01", null, new Vector3(5, 0, 0));
+        toWorld.transform.localScale = new Vector3(2, 2, 2);
+        toWorld.AddComponent<transformLocalToWorld_01>().destination = new Vector3(0, 0, 1);
+        Make("amortisseur_04", null, new Vector3(50, 1, 0)).AddComponent<amortisseur_04>().SpeedtimeToBreakSpring = 1;
+        GameObject mask = Make("MaskObject", null, new Vector3(60, 0.5f, 0));
+        mask.AddComponent<MeshRenderer>();
+        mask.AddComponent<MaskObject>();
+        GameObject cube = Make("Rotation_01", null, new Vector3(70, 1, 0));
+        Rotation_01 rotation = cube.AddComponent<Rotation_01>();
+        rotation.mySpeedRotation = 90;
+        rotation.mySpeedPosition = 0.1f;
+        GameObject lookAt = Make("CameraLookAt", null, new Vector3(70, 3, -10));
+        lookAt.AddComponent<Camera>();
+        lookAt.AddComponent<CameraLookAt>().lookAtTarget = cube.transform;
+        Make("RotationSmooth_01", null, new Vector3(80, 1, 0)).AddComponent<RotationSmooth_01>();
+        GameObject ray = Make("rayTest", null, new Vector3(90, 1, 0));
+        ray.transform.rotation = Quaternion.Euler(90, 0, 0);
+        ray.AddComponent<rayTest>();
+        InputManager input = Make("InputManager", null, Vector3.zero).AddComponent<InputManager>();
+        input.leftButton = Make("LeftButton", null, Vector3.zero).AddComponent<TouchButton>();
+        input.rightButton = Make("RightButton", null, Vector3.zero).AddComponent<TouchButton>();
+    }
+
+    /// <summary>
+    /// The experiment scripts that push rigidbodies, each body in its own lane (z) over the
+    /// ground. The stand-in stops a body that touches the ground, so the two driven bodies have
+    /// no gravity and glide just above it.
+    /// </summary>
+    public static void Physics()
+    {
+        Box(Make("Ground", null, new Vector3(0, -0.5f, 0)), Vector3.zero, new Vector3(1000, 1, 1000));
+        GameObject hover = Make("Raycast_04", null, new Vector3(0, 1, 0));
+        hover.AddComponent<Rigidbody>().mass = 10;
+        Box(hover, Vector3.zero, new Vector3(2, 0.4f, 2));
+        for (int i = 0; i < 4; i++)
+        {
+            Vector3 corner = new Vector3(i < 2 ? -0.8f : 0.8f, 0, i % 2 == 0 ? -0.8f : 0.8f);
+            Make("Raycast_04_" + (i + 1), hover.transform, corner).AddComponent<Raycast_04>().damper = 20;
+        }
+        GameObject mover = Make("RbMovement", null, new Vector3(0, 0.5f, 10));
+        Rigidbody moverBody = mover.AddComponent<Rigidbody>();
+        moverBody.mass = 100;
+        moverBody.useGravity = false;
+        Box(mover, Vector3.zero, new Vector3(2, 0.9f, 1));
+        mover.AddComponent<RbMovement>();
+        GameObject mover02 = Make("RbMovement_02", null, new Vector3(0, 0.5f, 20));
+        Rigidbody mover02Body = mover02.AddComponent<Rigidbody>();
+        mover02Body.mass = 10;
+        mover02Body.useGravity = false;
+        Box(mover02, Vector3.zero, new Vector3(2, 0.9f, 1));
+        RbMovement_02 movement02 = mover02.AddComponent<RbMovement_02>();
+        movement02.pivotPoint = Make("pivotPoint", mover02.transform, new Vector3(1, 0.3f, 0)).transform;
+        movement02.pivotPointDistance = 2;
+        movement02.centerOfMass1 = Make("centerOfMass1", mover02.transform, new Vector3(0, -0.3f, 0)).transform;
+        movement02.centerOfMass2 = Make("centerOfMass2", mover02.transform, new Vector3(0.2f, 0, 0)).transform;
+        movement02.centerOfMass3 = Make("centerOfMass3", mover02.transform, new Vector3(0, 0, 0.1f)).transform;
+        GameObject hopper = Make("amortisseur_02", null, new Vector3(0, 1, 30));
+        hopper.AddComponent<Rigidbody>();
+        Box(hopper, Vector3.zero, new Vector3(1, 0.5f, 1));
+        hopper.AddComponent<amortisseur_02>();
+        GameObject sleeper = Make("amortisseur_03", null, new Vector3(0, 1, 40));
+        sleeper.AddComponent<Rigidbody>();
+        Box(sleeper, Vector3.zero, new Vector3(1, 0.8f, 1));
+        sleeper.AddComponent<amortisseur_03>();
+        GameObject sled = Make("ThrusterScript2", null, new Vector3(0, 0.25f, 50));
+        sled.AddComponent<Rigidbody>();
+        Box(sled, Vector3.zero, new Vector3(2, 0.5f, 1));
+        ThrusterScript2 thruster2 = sled.AddComponent<ThrusterScript2>();
+        thruster2.thrustLength = 1;
+        thruster2.thrusters = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            Vector3 corner = new Vector3(i < 2 ? -0.8f : 0.8f, 0, i % 2 == 0 ? -0.4f : 0.4f);
+            thruster2.thrusters[i] = Make("thruster" + (i + 1), sled.transform, corner).transform;
+        }
+    }
+
+    /// <summary>
+    /// ThrusterScript1 alone on a body 2.5 m over the ground: it sets the scene's gravity.
+    /// </summary>
+    public static void Thruster()
+    {
+        Box(Make("Ground", null, new Vector3(0, -0.5f, 0)), Vector3.zero, new Vector3(1000, 1, 1000));
+        GameObject body = Make("ThrusterScript1", null, new Vector3(0, 2.5f, 0));
+        body.AddComponent<Rigidbody>().mass = 10;
+        Box(body, Vector3.zero, new Vector3(2, 0.4f, 2));
+        ThrusterScript1 thruster = body.AddComponent<ThrusterScript1>();
+        thruster.thrusterStrength = 200;
+        thruster.thrusterDistance = 1.5f;
+        thruster.thrusters = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            Vector3 corner = new Vector3(i < 2 ? -0.9f : 0.9f, 0, i % 2 == 0 ? -0.9f : 0.9f);
+            thruster.thrusters[i] = Make("thruster" + (i + 1), body.transform, corner).transform;
+        }
     }
 
     static GameObject Make(string name, Transform parent, Vector3 localPosition, string tag = "Untagged")

@@ -30,10 +30,13 @@ namespace UnityEngine
             }
         }
 
-        internal bool Overlaps(BoxCollider other)
+        // margin grows this box's bounds on every side.
+        internal bool Overlaps(BoxCollider other, float margin)
         {
             GetBounds(out Vector3 a0, out Vector3 a1);
             other.GetBounds(out Vector3 b0, out Vector3 b1);
+            a0 -= Vector3.one * margin;
+            a1 += Vector3.one * margin;
             return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
         }
 
@@ -115,6 +118,7 @@ namespace UnityEngine
         internal bool moving;
         // Replaced, never changed in place, so a copy made by Instantiate may share them safely.
         internal List<Collider> touching = new List<Collider>(), inside = new List<Collider>();
+        internal float contactGap;
 
         internal Vector3 worldCenterOfMass
         {
@@ -142,6 +146,11 @@ namespace UnityEngine
         {
             lastPosition = transform.position;
             lastRotation = transform.rotation;
+            if (moving)
+            {
+                transform.position = moveTarget;
+                moving = false;
+            }
             if (!isKinematic)
             {
                 velocity += (force / mass + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
@@ -157,11 +166,6 @@ namespace UnityEngine
                     transform.position = com + turn * (transform.position - com);
                 }
                 transform.position += velocity * dt;
-            }
-            if (moving)
-            {
-                transform.position = moveTarget;
-                moving = false;
             }
             force = Vector3.zero;
             torque = Vector3.zero;
@@ -209,7 +213,6 @@ namespace UnityEngine
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        static List<Rigidbody> inTriggers = new List<Rigidbody>();
 
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
         {
@@ -256,11 +259,11 @@ namespace UnityEngine
             List<BoxCollider> boxes = All<BoxCollider>(objects);
             List<Rigidbody> owners = boxes.ConvertAll(box => box.attachedRigidbody);
             bodies.ForEach(body => Contacts(body, boxes, owners));
-            Triggers(bodies, boxes, owners, objects);
+            Triggers(bodies, boxes, owners);
         }
 
         // Colliders that the body's own solid boxes overlap: triggers, or solid boxes without a body.
-        static List<Collider> Overlapping(Rigidbody body, List<BoxCollider> boxes, List<Rigidbody> owners, bool triggers)
+        static List<Collider> Overlapping(Rigidbody body, List<BoxCollider> boxes, List<Rigidbody> owners, bool triggers, float margin = 0f)
         {
             var found = new List<Collider>();
             for (int i = 0; i < boxes.Count; i++)
@@ -268,7 +271,7 @@ namespace UnityEngine
                 for (int j = 0; j < boxes.Count && !boxes[i].isTrigger && ReferenceEquals(owners[i], body); j++)
                 {
                     bool wanted = triggers ? boxes[j].isTrigger && !ReferenceEquals(owners[j], body) : !boxes[j].isTrigger && owners[j] == null;
-                    if (wanted && !found.Contains(boxes[j]) && boxes[i].Overlaps(boxes[j]))
+                    if (wanted && !found.Contains(boxes[j]) && boxes[i].Overlaps(boxes[j], margin))
                     {
                         found.Add(boxes[j]);
                     }
@@ -283,6 +286,7 @@ namespace UnityEngine
             if (hits.Count > 0)
             {
                 Vector3 impulse = body.velocity * body.mass;
+                body.contactGap = (body.transform.position - body.lastPosition).magnitude;
                 body.transform.rotation = body.lastRotation;
                 body.transform.position = body.lastPosition;
                 body.Sleep();
@@ -294,38 +298,30 @@ namespace UnityEngine
                     }
                 }
             }
-            body.touching = hits;
+            // A contact lasts while the body stays within the gap its last stop left, so a body
+            // that settles in small hops after a stop gets no second OnCollisionEnter.
+            body.touching = Overlapping(body, boxes, owners, false, body.contactGap + 0.001f);
+            if (body.touching.Count == 0)
+            {
+                body.contactGap = 0f;
+            }
         }
 
-        static void Triggers(List<Rigidbody> bodies, List<BoxCollider> boxes, List<Rigidbody> owners, List<GameObject> objects)
+        static void Triggers(List<Rigidbody> bodies, List<BoxCollider> boxes, List<Rigidbody> owners)
         {
             foreach (Rigidbody body in bodies)
             {
                 List<Collider> now = Overlapping(body, boxes, owners, true);
                 now.ForEach(trigger => Engine.Send(body.gameObject, "OnTriggerStay", trigger));
-                Exit(body, now, true);
-            }
-            // A body that went inactive leaves its triggers too; a destroyed one gets no message.
-            foreach (Rigidbody body in inTriggers)
-            {
-                if (!bodies.Contains(body))
+                foreach (Collider trigger in body.inside)
                 {
-                    Exit(body, new List<Collider>(), body != null && objects.Contains(body.gameObject));
+                    if (!now.Contains(trigger))
+                    {
+                        Engine.Send(body.gameObject, "OnTriggerExit", trigger);
+                    }
                 }
+                body.inside = now;
             }
-            inTriggers = bodies.FindAll(body => body.inside.Count > 0);
-        }
-
-        static void Exit(Rigidbody body, List<Collider> now, bool send)
-        {
-            foreach (Collider trigger in body.inside)
-            {
-                if (send && !now.Contains(trigger))
-                {
-                    Engine.Send(body.gameObject, "OnTriggerExit", trigger);
-                }
-            }
-            body.inside = now;
         }
     }
 }
