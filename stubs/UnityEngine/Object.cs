@@ -40,6 +40,7 @@ namespace UnityEngine
             var copies = new Dictionary<Object, Object>();
             GameObject copy = CopyObject(root, null, copies);
             copy.name = root.name + "(Clone)";
+            copy.components.ForEach(component => component.name = copy.name);
             foreach (KeyValuePair<Object, Object> pair in copies)
             {
                 if (pair.Key is Component from && !(from is Transform))
