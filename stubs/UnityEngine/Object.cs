@@ -219,8 +219,9 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            Engine.Resume(new Coroutine { owner = this, routine = routine });
-            return null;
+            var coroutine = new Coroutine { owner = this, routine = routine };
+            Engine.Resume(coroutine);
+            return coroutine;
         }
 
         public void Invoke(string methodName, float time)

@@ -223,7 +223,7 @@ namespace UnityEngine
         {
             hit = new RaycastHit();
             Vector3 dir = direction.normalized;
-            foreach (BoxCollider box in All<BoxCollider>(Engine.scene))
+            foreach (BoxCollider box in All<BoxCollider>())
             {
                 if (maxDistance > 0f && dir != Vector3.zero && !box.isTrigger && box.Cast(origin, dir, out float distance, out Vector3 normal) && distance <= maxDistance)
                 {
@@ -234,14 +234,14 @@ namespace UnityEngine
             return hit.collider != null;
         }
 
-        static List<T> All<T>(List<GameObject> objects) where T : Component
+        static List<T> All<T>() where T : Component
         {
             var found = new List<T>();
-            foreach (GameObject go in objects)
+            foreach (GameObject go in Engine.scene)
             {
                 foreach (Component c in go.components)
                 {
-                    if (c != null && c is T t && go.activeInHierarchy)
+                    if (c is T t && go.activeInHierarchy)
                     {
                         found.Add(t);
                     }
@@ -252,11 +252,10 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            var objects = new List<GameObject>(Engine.scene);
-            All<ConfigurableJoint>(objects).ForEach(joint => joint.Apply());
-            List<Rigidbody> bodies = All<Rigidbody>(objects);
+            All<ConfigurableJoint>().ForEach(joint => joint.Apply());
+            List<Rigidbody> bodies = All<Rigidbody>();
             bodies.ForEach(body => body.Integrate(Time.fixedDeltaTime));
-            List<BoxCollider> boxes = All<BoxCollider>(objects);
+            List<BoxCollider> boxes = All<BoxCollider>();
             List<Rigidbody> owners = boxes.ConvertAll(box => box.attachedRigidbody);
             bodies.ForEach(body => Contacts(body, boxes, owners));
             Triggers(bodies, boxes, owners);
