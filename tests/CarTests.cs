@@ -372,6 +372,30 @@ public class CarTests
         Assert.False(wheel.newAttached);
     }
 
+    // masterSystem swaps the car in its Start on the first frame: the copy must hear keys held from then on.
+    [Fact]
+    public void Rule_KeysHeldFromTheFirstFrameReachTheSwappedCarWithoutErrors()
+    {
+        TextWriter stderr = Console.Error;
+        var log = new StringWriter();
+        try
+        {
+            Console.SetError(log);
+            Engine.Reset();
+            Scenes.Car();
+            Run(3, "b");
+            Engine.Reset();
+            Scenes.Car();
+            Run(100, "x");
+        }
+        finally
+        {
+            Console.SetError(stderr);
+        }
+        Assert.DoesNotContain("Error", log.ToString());
+        Assert.True(Bob.transform.position.x < -5);
+    }
+
     [Fact]
     public void Rule_AckermannGivesTheInnerWheelTheLargerAngle()
     {

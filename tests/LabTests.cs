@@ -259,8 +259,11 @@ public class LabTests
     {
         Start(Scenes.Physics);
         Run(25);
-        Assert.InRange(At("amortisseur_03").position.y, 0.41f, 0.5f);
-        Near(-9.81f * Dt, Get<Rigidbody>("amortisseur_03").velocity.y);
+        float height = At("amortisseur_03").position.y;
+        Assert.InRange(height, 0.45f, 0.5f);
+        Run(100);
+        Near(height, At("amortisseur_03").position.y);
+        Near(Vector3.zero, Get<Rigidbody>("amortisseur_03").velocity);
     }
 
     [Fact]

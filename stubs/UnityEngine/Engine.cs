@@ -39,22 +39,23 @@ namespace UnityEngine
         public static void Frame(params string[] keysHeld)
         {
             Time.frameCount++;
-            foreach (MonoBehaviour script in Scripts(false))
-            {
-                script.awoken = true;
-                Call(script, "Awake");
-                Call(script, "OnEnable");
-            }
+            Awaken(Scripts(false));
             Input.SetKeys(keysHeld);
-            InputAction.Fire();
-            foreach (MonoBehaviour script in Scripts(true))
+            List<MonoBehaviour> starting;
+            do
             {
-                if (!script.started && Runs(script))
+                starting = Scripts(true).FindAll(script => !script.started);
+                foreach (MonoBehaviour script in starting)
                 {
-                    script.started = true;
-                    Call(script, "Start");
+                    if (!script.started && Runs(script))
+                    {
+                        script.started = true;
+                        Call(script, "Start");
+                    }
                 }
             }
+            while (starting.Count > 0);
+            InputAction.Fire();
             Run("FixedUpdate");
             Physics.Step();
             Run("Update");
@@ -66,6 +67,20 @@ namespace UnityEngine
                 {
                     destroys.Remove((obj, due));
                     DestroyNow(obj);
+                }
+            }
+        }
+
+        // Awake then OnEnable for the active scripts among these objects that have not had them.
+        internal static void Awaken(IEnumerable<Object> objects)
+        {
+            foreach (Object obj in objects)
+            {
+                if (obj is MonoBehaviour script && !script.awoken && Runs(script))
+                {
+                    script.awoken = true;
+                    Call(script, "Awake");
+                    Call(script, "OnEnable");
                 }
             }
         }

@@ -50,6 +50,7 @@ namespace UnityEngine
             }
             copy.transform.position = position;
             copy.transform.rotation = rotation;
+            Engine.Awaken(new List<Object>(copies.Values));
             return (T)copies[original];
         }
 

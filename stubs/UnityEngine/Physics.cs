@@ -115,7 +115,7 @@ namespace UnityEngine
         public bool useGravity = true;
         internal Vector3 force, torque, moveTarget, lastPosition;
         internal Quaternion lastRotation;
-        internal bool moving;
+        internal bool moving, sleeping;
         // Replaced, never changed in place, so a copy made by Instantiate may share them safely.
         internal List<Collider> touching = new List<Collider>(), inside = new List<Collider>();
         internal float contactGap;
@@ -125,11 +125,10 @@ namespace UnityEngine
             get { return transform.TransformPoint(centerOfMass); }
         }
 
-        public void AddForce(Vector3 f) { force += f; }
         public void AddRelativeForce(Vector3 f) { force += transform.TransformDirection(f); }
         public void AddTorque(Vector3 t) { torque += t; }
         public void MovePosition(Vector3 position) { moving = true; moveTarget = position; }
-        public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
+        public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; sleeping = true; }
 
         public void AddForceAtPosition(Vector3 f, Vector3 position)
         {
@@ -151,7 +150,7 @@ namespace UnityEngine
                 transform.position = moveTarget;
                 moving = false;
             }
-            if (!isKinematic)
+            if (!isKinematic && !sleeping)
             {
                 velocity += (force / mass + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
                 angularVelocity += torque / mass * dt;
@@ -169,6 +168,7 @@ namespace UnityEngine
             }
             force = Vector3.zero;
             torque = Vector3.zero;
+            sleeping = false;
         }
     }
 
@@ -288,7 +288,8 @@ namespace UnityEngine
                 body.contactGap = (body.transform.position - body.lastPosition).magnitude;
                 body.transform.rotation = body.lastRotation;
                 body.transform.position = body.lastPosition;
-                body.Sleep();
+                body.velocity = Vector3.zero;
+                body.angularVelocity = Vector3.zero;
                 foreach (Collider other in hits)
                 {
                     if (!body.touching.Contains(other))
