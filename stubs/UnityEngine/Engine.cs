@@ -47,7 +47,7 @@ namespace UnityEngine
                 starting = Scripts(true).FindAll(script => !script.started);
                 foreach (MonoBehaviour script in starting)
                 {
-                    if (!script.started && Runs(script))
+                    if (Runs(script))
                     {
                         script.started = true;
                         Call(script, "Start");

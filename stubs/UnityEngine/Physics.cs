@@ -102,7 +102,6 @@ namespace UnityEngine
     {
         public Vector3 impulse;
         public GameObject gameObject;
-        public Collider collider;
     }
 
     public class Rigidbody : Component
@@ -294,7 +293,7 @@ namespace UnityEngine
                 {
                     if (!body.touching.Contains(other))
                     {
-                        Engine.Send(body.gameObject, "OnCollisionEnter", new Collision { impulse = impulse, gameObject = other.gameObject, collider = other });
+                        Engine.Send(body.gameObject, "OnCollisionEnter", new Collision { impulse = impulse, gameObject = other.gameObject });
                     }
                 }
             }

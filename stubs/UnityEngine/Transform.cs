@@ -14,24 +14,22 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
-        }
-
-        public void SetParent(Transform newParent)
-        {
-            Vector3 worldPosition = position;
-            Quaternion worldRotation = rotation;
-            if (parentTransform != null)
+            set
             {
-                parentTransform.children.Remove(this);
+                Vector3 worldPosition = position;
+                Quaternion worldRotation = rotation;
+                if (parentTransform != null)
+                {
+                    parentTransform.children.Remove(this);
+                }
+                parentTransform = value;
+                if (value != null)
+                {
+                    value.children.Add(this);
+                }
+                position = worldPosition;
+                rotation = worldRotation;
             }
-            parentTransform = newParent;
-            if (newParent != null)
-            {
-                newParent.children.Add(this);
-            }
-            position = worldPosition;
-            rotation = worldRotation;
         }
 
         public Transform root
