@@ -203,8 +203,8 @@ public class CameraTpsBehaviour : MonoBehaviour
 
         //Look At Position
         Gizmos.color = Color.yellow; ;
-        // lTargetDir is a direction, so this sphere is drawn at that offset from the world origin.
-        Gizmos.DrawSphere(lTargetDir, 0.1f);
+        // lTargetDir is a direction from the camera, so the sphere is drawn that far from it.
+        Gizmos.DrawSphere(transform.position + lTargetDir, 0.1f);
 
     }
 

@@ -25,7 +25,8 @@ public class ConfJointTest : MonoBehaviour
 		{
 			// This repeats every frame while no car is set.
 			car = GameObject.FindWithTag("bob");
-			followThatObject = car.GetComponent<Rigidbody>();
+			if (car != null)
+				followThatObject = car.GetComponent<Rigidbody>();
 			if (followThatObject == null)
 			{
 				Debug.LogError("'followThatObject' is not set!");
@@ -131,7 +132,7 @@ public class ConfJointTest : MonoBehaviour
 		configurableJoint.angularYZLimitSpring = slSpring;
 
 		// Set the model to slow back down as it turns.
-		configurableJoint.rotationDriveMode = RotationDriveMode.Slerp;
+		configurableJoint.rotationDriveMode = RotationDriveMode.XYAndZ;
 		jointDrive.positionSpring = 1000f;
 		jointDrive.positionDamper = 80f;
 		// Caps the drive force at 3.4, however far the angle strays.

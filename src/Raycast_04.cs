@@ -56,13 +56,13 @@ public class Raycast_04 : MonoBehaviour
             Vector3 damping = damping1 + damping2;
 
             // The X velocity is taken in the parent's frame but re-expressed in this transform's
-            // frame, then added to the force.
+            // frame, then taken from the force so that it resists the slide.
             localVelocity = parent.transform.InverseTransformDirection(contactPointVelocity);
             localVelocity.y = 0;
             localVelocity.z = 0;
             localVelocity = transform.TransformDirection(localVelocity);
 
-            parent.AddForceAtPosition( damping+localVelocity , hit.point );
+            parent.AddForceAtPosition( damping-localVelocity , hit.point );
 
             Debug.Log(grounded);
         }
@@ -83,6 +83,6 @@ public class Raycast_04 : MonoBehaviour
         Gizmos.DrawRay(new Vector3(transform.position.x , transform.position.y - radius ,transform.position.z), direction2 );
 
         Gizmos.color = Color.yellow;
-        Gizmos.DrawSphere(downwards,0.1f);
+        Gizmos.DrawSphere(transform.position + downwards,0.1f);
      }
 }

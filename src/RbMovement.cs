@@ -17,8 +17,9 @@ public class RbMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Vertical goes to X and Horizontal to Y; moveCharacter negates both.
-        movement = new Vector3(Input.GetAxis("Vertical"), Input.GetAxis("Horizontal"), 0);
+        // Vertical goes to X and Horizontal to Z; moveCharacter negates both, so up pushes along
+        // local -X and right along local +Z, the right-hand side of that heading.
+        movement = new Vector3(Input.GetAxis("Vertical"), 0, -Input.GetAxis("Horizontal"));
     }
 
     void FixedUpdate()

@@ -53,8 +53,8 @@ public class RbMovement_02 : MonoBehaviour
     private void AccelerationRelease()
     {
         Debug.Log("No X");
-        // Any release zeroes Fy, so releasing one pedal while holding the other leaves no drive.
-        Fy = 0;
+        // Releasing one pedal hands Fy to the other one if it is still held.
+        Fy = controls.Gameplay.freinage.IsPressed() ? -1 : 0;
     }
     private void Freinage()
     {
@@ -65,7 +65,7 @@ public class RbMovement_02 : MonoBehaviour
     private void FreinageRelease()
     {
         Debug.Log("freinage");
-        Fy = 0;
+        Fy = controls.Gameplay.acceleration.IsPressed() ? 1 : 0;
     }
 
     // Start is called before the first frame update
@@ -103,9 +103,10 @@ public class RbMovement_02 : MonoBehaviour
        
        var desiredAngle = Input.GetAxis("Horizontal") * turnSpeed * Time.deltaTime;
        Quaternion deltaRotation = Quaternion.Euler(0, desiredAngle, 0);
-       // Swings the position around the pivot about world Y. MovePosition leaves rotation
-       // untouched. At turnSpeed 50, full input and a 0.02 step, that is 1 degree per step.
+       // Swings the position around the pivot about world Y and turns the heading by the same
+       // angle. At turnSpeed 50, full input and a 0.02 step, that is 1 degree per step.
        rb.MovePosition(deltaRotation * (rb.transform.position - pivotPoint.position) + pivotPoint.position);
+       rb.transform.rotation = deltaRotation * rb.transform.rotation;
  
         VitesseKmH = rb.velocity.magnitude * 3.6f; 
 

@@ -51,7 +51,7 @@ public class RespawnBob: MonoBehaviour
         {
             player.transform.position = respawnTarget.transform.position;
             player.transform.rotation = respawnTarget.transform.rotation;
-            
+            playerRb.velocity = playerRb.velocity.normalized * 0f;
         }
 
     }
@@ -62,8 +62,8 @@ public class RespawnBob: MonoBehaviour
 
     void FixedUpdate()
     {
-        // GetKeyDown is frame-scoped, so velocity is cleared only if a physics step runs in the
-        // same frame as the T press.
+        // GetKeyDown is frame-scoped, so this clears velocity only if a physics step runs in the
+        // same frame as the T press; Update clears it again with the teleport.
         if (Input.GetKeyDown("t"))
         {
             playerRb.velocity = playerRb.velocity.normalized * 0f;

@@ -122,7 +122,7 @@ public class amortisseurRemorque : MonoBehaviour
 
         if (Physics.Raycast(ray, out hit, rayLength))
         {
-            distancePercentage =  1f - (hit.distance / maxLength + wheelRadius);
+            distancePercentage =  1f - (hit.distance / (maxLength + wheelRadius));
             distancePercentage = Mathf.Clamp(distancePercentage, 0f, 1f);
 
             groundTouch = true;
@@ -135,6 +135,11 @@ public class amortisseurRemorque : MonoBehaviour
 
             // Keeps the spring length inside its travel before velocity and force use it.
             springLength = Mathf.Clamp(springLength, minLength, maxLength);
+            // lastLength starts at zero, so the first contact starts from this length instead.
+            if (lastLength == 0)
+            {
+                lastLength = springLength;
+            }
             // Positive while compressing, since the previous length is then the larger one.
             springVelocity = (lastLength - springLength) / Time.fixedDeltaTime;
             // Pushes when shorter than restLength and pulls when longer, and distancePercentage
@@ -176,7 +181,7 @@ public class amortisseurRemorque : MonoBehaviour
     void AccelerationRelease()
     {
         Debug.Log("No X");
-        Fy = 0f * acceleration;
+        Fy = controls.Gameplay.freinage.IsPressed() && newAttached ? -1.0f * freinage : 0f * acceleration;
     }
 
     void Freinage()
@@ -191,12 +196,12 @@ public class amortisseurRemorque : MonoBehaviour
         }
     }
     /// <summary>
-    /// Clears Fy whichever key set it, so releasing the brake also cancels acceleration.
+    /// Clears Fy, or gives it back to the accelerator if that is still held.
     /// </summary>
     void FreinageRelease()
     {
         Debug.Log("freinage");
-        Fy = 0;
+        Fy = controls.Gameplay.acceleration.IsPressed() ? 1f * acceleration : 0;
     }
     void OnDrawGizmos()
     {

@@ -118,7 +118,7 @@ public class amortisseur_01 : MonoBehaviour
         if (Physics.Raycast(ray, out hit, rayLength))
         {
             //Affectation de la valeur distance normalisé sur le raycast
-            distancePercentage = 1 - (hit.distance / maxLength + wheelRadius);
+            distancePercentage = 1 - (hit.distance / (maxLength + wheelRadius));
             distancePercentage = Mathf.Clamp(distancePercentage, 0.0f, 1.0f);
 
             //Le test d'existance d'un Raycast renvoit TRUE car les roues touchent le sol, on l'active
@@ -131,7 +131,11 @@ public class amortisseur_01 : MonoBehaviour
             lastLength = springLength;
             springLength = hit.distance - wheelRadius;
             springLength = Mathf.Clamp(springLength, minLength, maxLength);
-            // lastLength starts at zero, so the first contact gives one large damper spike.
+            // lastLength starts at zero, so the first contact starts from this length instead.
+            if (lastLength == 0)
+            {
+                lastLength = springLength;
+            }
             springVelocity = (lastLength - springLength) / Time.fixedDeltaTime;
 
             //Creation du spring force
@@ -184,7 +188,8 @@ public class amortisseur_01 : MonoBehaviour
     {
         Debug.Log("release acceleration");
 
-        Fy = 0f * acceleration;
+        // A brake still held takes over again.
+        Fy = controls.Gameplay.freinage.IsPressed() ? -1f * freinage : 0f * acceleration;
 
     }
 
@@ -197,7 +202,8 @@ public class amortisseur_01 : MonoBehaviour
     private void FreinageRelease()
     {
         Debug.Log("release freinage");
-        Fy = 0f * freinage;
+        // An accelerator still held drives again.
+        Fy = controls.Gameplay.acceleration.IsPressed() ? 1f * acceleration : 0f * freinage;
     }
 
     private void FreinAMain()

@@ -6,14 +6,13 @@ public class rayTest : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Casts 2 units along world forward from localPosition, which equals the world position
-        // only when the object has no parent.
-        Physics.Raycast(transform.localPosition,transform.forward,out hit,2);
+        // Casts 2 units along its forward from its world position.
+        Physics.Raycast(transform.position,transform.forward,out hit,2);
         
     }
 
     private void OnDrawGizmos()
     {
-        Debug.DrawLine(transform.localPosition, transform.localPosition + transform.forward * 2,Color.red);
+        Debug.DrawLine(transform.position, transform.position + transform.forward * 2,Color.red);
     }
 }

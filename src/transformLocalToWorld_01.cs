@@ -35,7 +35,7 @@ public class transformLocalToWorld_01 : MonoBehaviour
     void OnDrawGizmos()
     {
         Gizmos.color = Color.red;
-        Vector3 direction = transform.TransformDirection(-transform.up) * rayLengh ;
+        Vector3 direction = transform.TransformDirection(-Vector3.up) * rayLengh ;
         
         Gizmos.DrawRay(transform.position, direction);
         Gizmos.color = Color.cyan;

@@ -41,8 +41,9 @@ public class CarTests
     static T Get<T>(string nameOrTag) => (GameObject.Find(nameOrTag) ?? GameObject.FindWithTag(nameOrTag)).GetComponent<T>();
     static GameObject Chariot => GameObject.FindWithTag("chariot");
 
+    // Atan2 of cross and dot keeps small angles exact, where Acos of a float dot stops near 0.03 degrees.
     static float Angle(Vector3 a, Vector3 b) =>
-        (float)(Math.Acos(Math.Clamp(Vector3.Dot(a.normalized, b.normalized), -1f, 1f)) * 180 / Math.PI);
+        (float)(Math.Atan2(Vector3.Cross(a, b).magnitude, Vector3.Dot(a, b)) * 180 / Math.PI);
 
     static GameObject Part(CarController_01 car, string field, int number) =>
         (GameObject)typeof(CarController_01).GetField(field + number.ToString("00")).GetValue(car);
@@ -223,7 +224,7 @@ public class CarTests
         Vector3 spawn = GameObject.Find("SpawnPoint").transform.position;
         Rigidbody rb = Bob.GetComponent<Rigidbody>();
         Assert.True(Vector3.Distance(spawn, Bob.transform.position) < 0.01f);
-        Assert.True(rb.velocity.magnitude < 0.3f);
+        Assert.Equal(0f, rb.velocity.magnitude);
         Assert.True(Vector3.Distance(spawn, GameObject.Find("Camera_TPS").transform.position) < 0.01f);
         Assert.True(Vector3.Distance(spawn, GameObject.Find("Camera_helico").transform.position) < 0.01f);
         Engine.Frame();
@@ -468,6 +469,46 @@ public class CarTests
         Assert.True(car.collisionForce < 100000 && car.vitesseKmH > 90);
         Assert.False(car.dead);
         Assert.Equal("", Get<Text>("death_text").text);
+    }
+
+    // The spring is scaled by the share of the ray (spring and wheel) left below the ground hit.
+    [Fact]
+    public void Rule_WheelsScaleTheirSpringByTheShareOfTheRayBelowTheHit()
+    {
+        Start();
+        Engine.Frame("i");
+        Run(40);
+        amortisseur_01 wheel = Car.amortisseur01;
+        Assert.True(wheel.groundTouch);
+        Assert.Equal(1 - Vector3.Distance(wheel.transform.position, wheel.target.position) / wheel.rayLength, wheel.distancePercentage, 3);
+        amortisseurRemorque trailer = Get<amortisseurRemorque>("wheel0");
+        Assert.True(trailer.groundTouch);
+        Assert.Equal(1 - Vector3.Distance(trailer.transform.position, trailer.target.position) / trailer.rayLength, trailer.distancePercentage, 3);
+    }
+
+    // With no car in the scene the chariot finds none, and space still lets it go.
+    [Fact]
+    public void Rule_WithNoCarTheChariotStillLetsGoOnSpace()
+    {
+        Start();
+        Engine.Frame("i");
+        GameObject chariot = Chariot;
+        TextWriter stderr = Console.Error;
+        var log = new StringWriter();
+        try
+        {
+            Console.SetError(log);
+            UnityEngine.Object.Destroy(Bob);
+            Run(2);
+            Engine.Frame("space");
+            Run(505);
+        }
+        finally
+        {
+            Console.SetError(stderr);
+        }
+        Assert.DoesNotContain("ConfJointTest.Update", log.ToString());
+        Assert.True(chariot == null);
     }
 
     [Fact]

@@ -205,6 +205,9 @@ public class LabTests
         Run(200);
         Near(1.2f * (1 - 10 * 9.81f / 400), At("Raycast_04").position.y, 0.01f);
         Near(Vector3.zero, Get<Rigidbody>("Raycast_04").velocity, 0.01f);
+        Get<Rigidbody>("Raycast_04").velocity = Vector3.right;
+        Run(50);
+        Assert.InRange(Get<Rigidbody>("Raycast_04").velocity.x, 0.1f, 0.9f);
     }
 
     [Fact]
@@ -216,6 +219,9 @@ public class LabTests
         Near(49 * 0.2f * 3.6f, Get<RbMovement>("RbMovement").VitesseKmH, 0.01f);
         Run(50, "right");
         Near(10, At("RbMovement").rotation.eulerAngles.y, 0.01f);
+        Vector3 velocity = Get<Rigidbody>("RbMovement").velocity;
+        Near(0, velocity.y);
+        Assert.True(Vector3.Dot(velocity, At("RbMovement").forward) > 5, "no push to the right: " + velocity);
     }
 
     [Fact]
@@ -237,6 +243,7 @@ public class LabTests
         Run(1, "right");
         Vector3 swung = Quaternion.Euler(0, 1, 0) * (body - pivot) + pivot;
         Near(swung.z, At("RbMovement_02").position.z);
+        Near(2, At("RbMovement_02").rotation.eulerAngles.y);
     }
 
     [Fact]

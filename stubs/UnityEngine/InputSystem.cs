@@ -32,6 +32,11 @@ namespace UnityEngine.InputSystem
             enabledActions.Remove(this);
         }
 
+        public bool IsPressed()
+        {
+            return Input.GetKey(key);
+        }
+
         internal static void Fire()
         {
             foreach (InputAction action in enabledActions.ToArray())
