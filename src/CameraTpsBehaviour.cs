@@ -202,7 +202,7 @@ public class CameraTpsBehaviour : MonoBehaviour
         Gizmos.DrawSphere(desiredPosition, 0.1f);
 
         //Look At Position
-        Gizmos.color = Color.yellow; ;
+        Gizmos.color = Color.yellow;
         // lTargetDir is a direction from the camera, so the sphere is drawn that far from it.
         Gizmos.DrawSphere(transform.position + lTargetDir, 0.1f);
 

@@ -23,9 +23,8 @@ public class Raycast_03 : MonoBehaviour
             // Snaps the object onto the surface below each step, whenever that surface lies within
             // 10 units.
             transform.position = hit.point;
-            Vector3 Distance = new Vector3(0,hit.distance,0);
             // After a hit, current holds the vertical hit distance, not a position.
-            current = Distance;
+            current = new Vector3(0,hit.distance,0);
             Debug.DrawLine(ray.origin, hit.point, Color.red);
             Debug.Log(hit.distance);
         }
