@@ -30,7 +30,7 @@ public class Raycast_02 : MonoBehaviour
 
         // Lerp clamps its fraction to 1. With speedNormal 10 and a 0.02 step, each step closes 0.2
         // of the remaining angle. Values of 50 or more snap at once.
-        float i = speedNormal * Time.deltaTime;
+        float rotationStep = speedNormal * Time.deltaTime;
 
         //Raycast
         float rayLength = 2f;
@@ -42,7 +42,7 @@ public class Raycast_02 : MonoBehaviour
             // Maps world up onto the surface normal, so any yaw on objectToPlace is discarded.
             currentRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
             objectToPlace.position = hit.point;
-            objectToPlace.rotation = Quaternion.Lerp(objectToPlace.rotation, currentRotation, i);
+            objectToPlace.rotation = Quaternion.Lerp(objectToPlace.rotation, currentRotation, rotationStep);
             Debug.DrawLine(ray.origin, hit.point, Color.red);
         }
         else

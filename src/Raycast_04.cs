@@ -43,17 +43,17 @@ public class Raycast_04 : MonoBehaviour
             Vector3 contactPointVelocity = parent.GetPointVelocity(hit.point);
 
             // Compression fraction: 0 at the ray tip, 1 at the origin. With radius 1,
-            // maxSuspension 0.2 and a hit at 0.9, 0.9 / 1.2 = 0.75 gives i = 0.25.
-            float i = hit.distance / ( maxSuspension + radius );
-            i = (-i) + 1;
+            // maxSuspension 0.2 and a hit at 0.9, 0.9 / 1.2 = 0.75 gives compression = 0.25.
+            float compression = hit.distance / ( maxSuspension + radius );
+            compression = (-compression) + 1;
 
-            Vector3 damping1 = ((-downwards)*i )* spring;
+            Vector3 springForce = ((-downwards)*compression )* spring;
             Vector3 localVelocity = transform.InverseTransformDirection(contactPointVelocity);
             // Only the local Y speed is kept, so the damper acts on vertical motion alone.
             localVelocity.z = localVelocity.x = 0;
-            Vector3 damping2 = transform.TransformDirection( localVelocity ) * -damper;
+            Vector3 damperForce = transform.TransformDirection( localVelocity ) * -damper;
 
-            Vector3 damping = damping1 + damping2;
+            Vector3 suspensionForce = springForce + damperForce;
 
             // The X velocity is taken in the parent's frame but re-expressed in this transform's
             // frame, then taken from the force so that it resists the slide.
@@ -62,7 +62,7 @@ public class Raycast_04 : MonoBehaviour
             localVelocity.z = 0;
             localVelocity = transform.TransformDirection(localVelocity);
 
-            parent.AddForceAtPosition( damping-localVelocity , hit.point );
+            parent.AddForceAtPosition( suspensionForce-localVelocity , hit.point );
 
             Debug.Log(grounded);
         }
