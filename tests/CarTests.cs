@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The car scene's jobs (issue 4) and the FK camera fix (issue 5), through Scenes.Car() and
+// The car scene's jobs and the FK camera switch, through Scenes.Car() and
 // Engine.Frame as the example program joins the scripts. The car drives along its local -X toward
 // the wall at x = -150; the FK zone spans x -45..-35.
 public class CarTests
@@ -49,7 +49,7 @@ public class CarTests
         (GameObject)typeof(CarController_01).GetField(field + number.ToString("00")).GetValue(car);
 
     [Fact]
-    public void Job01_Job16_ProgramStartsTheCarSceneAndAnswersAMistakeInOneLine()
+    public void ProgramStartsTheCarSceneAndAnswersAMistakeInOneLine()
     {
         TextWriter stdout = Console.Out;
         TextReader stdin = Console.In;
@@ -85,7 +85,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job02_XDrivesTheCarDownTheRoadWithWheelsDownAndCSlowsIt()
+    public void XDrivesTheCarDownTheRoadWithWheelsDownAndCSlowsIt()
     {
         Start();
         CarController_01 car = Car;
@@ -106,7 +106,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job03_HandbrakeStopsTheCarAndReleaseMakesTheBodyDynamicAgain()
+    public void HandbrakeStopsTheCarAndReleaseMakesTheBodyDynamicAgain()
     {
         Start();
         Run(100, "x");
@@ -125,7 +125,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job04_SteeringRightTurnsTheFrontWheelsAndTheCar()
+    public void SteeringRightTurnsTheFrontWheelsAndTheCar()
     {
         Start();
         Run(50, "x");
@@ -148,7 +148,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job05_SpeedEffectPlaysOnlyAbove170AndFollowsTheCar()
+    public void SpeedEffectPlaysOnlyAbove170AndFollowsTheCar()
     {
         Start();
         ParticleSystem effect = Get<ParticleSystem>("particleSpeedEffect");
@@ -167,7 +167,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job06_Job07_FastWallCrashBreaksTheFacingPanelsAndKills()
+    public void FastWallCrashBreaksTheFacingPanelsAndKills()
     {
         Start();
         CarController_01 car = Car;
@@ -193,7 +193,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job08_Issue5_FkZoneSetsTheCarFlagAndReachesCameraTps_AlsoAfterRespawn()
+    public void FkZoneSetsTheCarFlagAndReachesCameraTps_AlsoAfterRespawn()
     {
         Start();
         CameraTpsBehaviour camera = Get<CameraTpsBehaviour>("Camera_TPS");
@@ -216,7 +216,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job09_TPutsTheCarAndCamerasAtTheSpawnAndLeftTurnsItInTheAir()
+    public void TPutsTheCarAndCamerasAtTheSpawnAndLeftTurnsItInTheAir()
     {
         Start();
         Run(100, "x");
@@ -238,7 +238,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job10_RRespawnsANewCarThatTheCamerasFind()
+    public void RRespawnsANewCarThatTheCamerasFind()
     {
         Start();
         GameObject old = Bob;
@@ -261,7 +261,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job11_VCyclesTheFourCamerasAndWrapsWithOneCameraAndListenerOn()
+    public void VCyclesTheFourCamerasAndWrapsWithOneCameraAndListenerOn()
     {
         Start();
         CameraSwitchSystem cameras = Get<CameraSwitchSystem>("CameraSwitchSystem");
@@ -286,7 +286,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job12_CamerasFollowTheDrivingCar()
+    public void CamerasFollowTheDrivingCar()
     {
         Start();
         Transform target = Get<Transform>("camera_target"), lookAt = Get<Transform>("camera_lookAtTarget");
@@ -305,7 +305,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job13_IDeliversOneChariotAtTheTargetAndNoSecondWhileOneExists()
+    public void IDeliversOneChariotAtTheTargetAndNoSecondWhileOneExists()
     {
         Start();
         Engine.Frame("i");
@@ -320,7 +320,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job14_KJoinsTheChariotBehindTheCarAndSpaceLetsItGoToBeDestroyed()
+    public void KJoinsTheChariotBehindTheCarAndSpaceLetsItGoToBeDestroyed()
     {
         Start();
         Engine.Frame("i");
@@ -350,7 +350,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Job15_DetachedTrailerWheelsGiveNoSuspensionNorBrakeForce()
+    public void DetachedTrailerWheelsGiveNoSuspensionNorBrakeForce()
     {
         Start();
         Engine.Frame("i");
@@ -375,7 +375,7 @@ public class CarTests
 
     // masterSystem swaps the car in its Start on the first frame: the copy must hear keys held from then on.
     [Fact]
-    public void Rule_KeysHeldFromTheFirstFrameReachTheSwappedCarWithoutErrors()
+    public void KeysHeldFromTheFirstFrameReachTheSwappedCarWithoutErrors()
     {
         TextWriter stderr = Console.Error;
         var log = new StringWriter();
@@ -398,7 +398,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Rule_AckermannGivesTheInnerWheelTheLargerAngle()
+    public void AckermannGivesTheInnerWheelTheLargerAngle()
     {
         Start();
         CarController_01 car = Car;
@@ -417,7 +417,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Rule_TurnRadiusGrowsWithSpeedClampedAndSpeedIsCappedAtMaxSpeedMS()
+    public void TurnRadiusGrowsWithSpeedClampedAndSpeedIsCappedAtMaxSpeedMS()
     {
         Start();
         CarController_01 car = Car;
@@ -435,7 +435,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Rule_PanelsBreakOnlyAboveSpeedDepritLimitAndOnlyOnce()
+    public void PanelsBreakOnlyAboveSpeedDepritLimitAndOnlyOnce()
     {
         Start();
         CarController_01 car = Car;
@@ -453,7 +453,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Rule_DeathNeedsBothForceOver100000AndSpeedOver90()
+    public void DeathNeedsBothForceOver100000AndSpeedOver90()
     {
         Start();
         CarController_01 car = Car;
@@ -473,7 +473,7 @@ public class CarTests
 
     // The spring is scaled by the share of the ray (spring and wheel) left below the ground hit.
     [Fact]
-    public void Rule_WheelsScaleTheirSpringByTheShareOfTheRayBelowTheHit()
+    public void WheelsScaleTheirSpringByTheShareOfTheRayBelowTheHit()
     {
         Start();
         Engine.Frame("i");
@@ -488,7 +488,7 @@ public class CarTests
 
     // With no car in the scene the chariot finds none, and space still lets it go.
     [Fact]
-    public void Rule_WithNoCarTheChariotStillLetsGoOnSpace()
+    public void WithNoCarTheChariotStillLetsGoOnSpace()
     {
         Start();
         Engine.Frame("i");
@@ -512,7 +512,7 @@ public class CarTests
     }
 
     [Fact]
-    public void Rule_KBeforeTenSecondsCancelsTheDetachedChariotsDestruction()
+    public void KBeforeTenSecondsCancelsTheDetachedChariotsDestruction()
     {
         Start();
         Engine.Frame("i");
